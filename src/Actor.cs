@@ -2,7 +2,6 @@ using _Scripts.CsvData;
 using _Scripts.CsvDataUtil;
 using System;
 using UnityEngine;
-using UnityEngine.Serialization;
 
 
 /// <summary>

@@ -1,7 +1,6 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using CSharpUtil;
 using UnityEngine;
 using UnityEngine.UI;
 using _Scripts.CsvData;

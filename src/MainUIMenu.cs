@@ -1,6 +1,5 @@
 using _Scripts.UI._UIBase;
 using UnityEngine;
-using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 
 /// <summary>

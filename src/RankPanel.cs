@@ -27,7 +27,20 @@ public class RankPanel : MonoBehaviour
     }
     public void Set()
     {
-        SetItem();
+        nowList = GameManager.Instance.fakeRankManager.GetRankList((int)(DateTime.Now.Ticks / HelpUtil.rankRefreshTime) - LocalDataManager.GetLocalData(LocalDataType.RankTime));
+        currentRank = GameManager.Instance.fakeRankManager.GetPlayerRank();
+        isTop100 = currentRank <= 100;
+        outNode = new RankNode();
+        if (loopItemArry == null)
+        {
+            SetItem();
+        }
+        // Top 100 rows; outside it, also the marker row and 50 rows around the player.
+        UIWrapContent wrap = wrapContent.GetComponent<UIWrapContent>();
+        wrap.minIndex = isTop100 ? -99 : -150;
+        wrap.maxIndex = 0;
+        wrap.onInitializeItem = OnUpdateItem;
+        wrap.SortBasedOnScrollMovement();
     }
 
     void SetItem()

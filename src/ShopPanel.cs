@@ -3,7 +3,6 @@ using UnityEngine.UI;
 
 using _Scripts.UI._UIBase;
 using _Scripts.CsvDataUtil;
-using _AlbeVel.UnityInspector;
 
 public class ShopPanel : MonoBehaviour
 {

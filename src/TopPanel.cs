@@ -3,7 +3,6 @@ using UnityEngine.UI;
 
 using _Scripts.UI;
 using _Scripts.UI._UIBase;
-using _AlbeVel.IapCenter.Scripts;
 
 public class TopPanel : MonoBehaviour
 {

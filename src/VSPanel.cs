@@ -1,13 +1,8 @@
 using UnityEngine;
 using UnityEngine.UI;
-using DG;
-using DG.Tweening;
 using _Scripts.UI._UIBase;
 using _Scripts.CsvDataUtil;
-using _Scripts.UI.Util;
 
-using _AlbeVel.Services.Advertisements.Scripts;
-using _AlbeVel.UnityInspector;
 using _Scripts.UI;
 
 public class VSPanel : MonoBehaviour

@@ -4,7 +4,7 @@ using UnityEngine.UI;
 /// <summary>
 /// One row of the ranking list, filled from a RankNode.
 /// </summary>
-public class MRankItem : MonoBehaviour
+public class RankItem : MonoBehaviour
 {
     public Text rank;
     public Text name;

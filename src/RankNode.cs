@@ -1,0 +1,5 @@
+public class RankNode
+{
+    public int id;
+    public int score;
+}
