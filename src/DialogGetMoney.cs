@@ -14,9 +14,8 @@ public class DialogGetMoney : UIDialog
         labelMoney.text = "+" + GlobalCsv.Get().diaCountAD;
     }
 
-    public override void CloseAction()
+    void OnDisable()
     {
         ShellManager.Instance.stopUpdateMoney = false;
-        Close();
     }
 }

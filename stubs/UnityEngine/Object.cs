@@ -42,7 +42,7 @@ namespace UnityEngine
             {
                 foreach (FieldInfo f in c.GetType().GetFields(BindingFlags.Public | BindingFlags.Instance))
                 {
-                    if (f.IsNotSerialized || f.GetValue(c) != null)
+                    if (f.IsDefined(typeof(NonSerializedAttribute)) || f.GetValue(c) != null)
                     {
                         continue;
                     }
