@@ -70,6 +70,7 @@ public class GameManager : MonoBehaviour
         }
         actors.Clear();
         modeManager.Init();
+        LocalDataManager.SetLocalData(LocalDataType.FirstGame, true);
         exp = LocalDataManager.GetLocalData(LocalDataType.Exp);
         rankData = CsvUtils.GetRankByScore(exp);
         for (int i = 0; i < modeManager.modeState.playerNum; i++)

@@ -212,6 +212,7 @@ public class JobTests : GameTest
     {
         Set(LocalDataType.Exp, 15);
         Build();
+        Assert.True(Active("Shell/StartMenu/handObj"));
         StartMatch();
         ShellManager.Instance.ShowDialogScore(true, null, 1, 0);
         Do("click Shell/dialogScore/close");
@@ -231,6 +232,7 @@ public class JobTests : GameTest
         Do("click ResultPanel/conbtn");
         Wait(1);
         Assert.Equal("StartMenu", Menu());
+        Assert.False(Active("Shell/StartMenu/handObj"));
         Assert.False(Active("ResultPanel"));
         Assert.Equal(new Vector3(0, 3, -372), Find("Camera").transform.position);
     }
