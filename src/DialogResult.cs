@@ -522,10 +522,10 @@ public class DialogResult : UIDialog {
     }
 
     private IEnumerator ShowAddMoney() {
-        // The count-up steps by a tenth of the award and the label is then set to the exact total,
-        // so rounding never shows. An award of 255 gives steps of 25 over 10 ticks, reaching 250,
-        // and the last line shows 255.
-        int everyItemNum = nowRank.award / 10;
+        // The count-up steps by a tenth of the award (at least 1) and the label is then set to the
+        // exact total, so rounding never shows. An award of 255 gives steps of 25 over 10 ticks,
+        // reaching 250, and the last line shows 255.
+        int everyItemNum = Math.Max(1, nowRank.award / 10);
         int looptime = nowRank.award / everyItemNum;
         ResultPanel.rp.gemNum.text = "+" + nowRank.award;
         rightLabelMoney.text = "+" + nowRank.award;
@@ -602,8 +602,10 @@ public class DialogResult : UIDialog {
         }
 
         if (nowRank != null) {
-            labelInfo.text = (nowExp - nowRank.rankExp) + "/" + nowExpMax;
-            ResultPanel.rp.barText.text = (nowExp - nowRank.rankExp) + "/" + nowExpMax;
+            labelName.text = stepName;
+            ResultPanel.rp.level.text = stepName;
+            labelInfo.text = isMax ? nowExp.ToString() : (nowExp - nowRank.rankExp) + "/" + nowExpMax;
+            ResultPanel.rp.barText.text = isMax ? nowExp.ToString() : (nowExp - nowRank.rankExp) + "/" + nowExpMax;
             spriteExp.fillAmount = aimExp;
         }
     }

@@ -36,6 +36,7 @@ public class MainUIMenu: MonoBehaviour
     public void ShowSetting()
     {
         SDK.ShowAD(ADType.RewardSkin);
+        ShellManager.Instance.ShowDialogSetting();
     }
 
     /// <summary>

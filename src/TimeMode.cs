@@ -81,6 +81,7 @@ public class TimeMode : ModeState
         {
             //每次结束就继续
             GameManager.Instance.State = GameManager.E_State.Half;
+            Reset();
         }
     }
     void RetryAction()

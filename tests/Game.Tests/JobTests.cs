@@ -47,6 +47,9 @@ public class JobTests : GameTest
         Do("click Shell/dialogSetting/vibrate");
         Assert.False(LocalDataManager.isVibrating());
         Assert.Same(setting.spVib[1], setting.vibrate.sprite);
+        Do("close Shell/dialogSetting");
+        Do("call MainUIMenu.ShowSetting");
+        Assert.True(setting.gameObject.activeSelf);
     }
 
     [Fact]
@@ -187,6 +190,7 @@ public class JobTests : GameTest
     {
         Build();
         StartMatch();
+        Game.modeManager.modeState.gameTypeNum = 2;
         Assert.Equal(6, Game.actors.Count);
         Input.SetKey(KeyCode.UpArrow, true);
         Wait(1);
@@ -200,6 +204,10 @@ public class JobTests : GameTest
         Wait(2);
         Assert.Equal(GameManager.E_State.Game, Game.State);
         Assert.Equal(new Vector3(0, 0, -10), Game.actors[0].transform.position);
+        Game.gameTime = 59;
+        Wait(2);
+        Assert.Equal(GameManager.E_State.Game, Game.State);
+        Assert.InRange(Game.gameTime, 0, 2);
         Game.gameTime = 59;
         Wait(2);
         Assert.Equal("胜利 1 : 0", Text("Shell/dialogScore/labelScore"));

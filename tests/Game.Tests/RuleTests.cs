@@ -122,6 +122,29 @@ public class RuleTests : GameTest
     }
 
     [Fact]
+    public void ResultAwardBelowTenCountsUpByOne()
+    {
+        _Scripts.CsvData.Rank rank = CsvUtils.GetRank(2);
+        int award = rank.award;
+        rank.award = 5;
+        try
+        {
+            Set(LocalDataType.Exp, 15);
+            Build();
+            StartMatch();
+            ShellManager.Instance.ShowDialogScore(true, null, 1, 0);
+            Do("click Shell/dialogScore/close");
+            Wait(6);
+            Assert.Equal("+5", Text("ResultPanel/gemNum"));
+            Assert.Equal("5", Text("Shell/dialogResult/upLabelMoney"));
+        }
+        finally
+        {
+            rank.award = award;
+        }
+    }
+
+    [Fact]
     public void AIStepsBackFromTheEdgeAndStandsStillInTestMode()
     {
         Build();
