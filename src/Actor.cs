@@ -303,12 +303,12 @@ public class Actor : MonoBehaviour
     /// <summary>
     /// This returns the squared distance, so compare it against a squared radius.
     /// </summary>
-    public float SqrtDisTarget(Transform target)
+    public float SqrDisTarget(Transform target)
     {
         return Vector3.SqrMagnitude(target.transform.position - transform.position);
     }
 
-    public float SqrtDisTarget(Vector3 target)
+    public float SqrDisTarget(Vector3 target)
     {
         return Vector3.SqrMagnitude(target - transform.position);
     }

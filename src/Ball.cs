@@ -39,7 +39,7 @@ public class Ball : MonoBehaviour
         {
             foreach (Actor actor in GameManager.Instance.actors)
             {
-                if (actor.SqrtDisTarget(transform.position.Flat()) < reach * reach)
+                if (actor.SqrDisTarget(transform.position.Flat()) < reach * reach)
                 {
                     holder = actor;
                     teamType = actor.teamType;
@@ -51,7 +51,7 @@ public class Ball : MonoBehaviour
         }
         transform.position = holder.transform.position + Vector3.up;
         Vector3 basket = new Vector3(0, 0, holder.teamType == E_TeamType.Player ? basketZ : -basketZ);
-        if (holder.SqrtDisTarget(basket) < reach * reach)
+        if (holder.SqrDisTarget(basket) < reach * reach)
         {
             Actor dunker = holder;
             holder = null;

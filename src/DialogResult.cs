@@ -231,8 +231,8 @@ public class DialogResult : UIDialog {
     private string getShowName() {
         // Random.Range with ints excludes the upper bound, so any cheerAct entry can be picked.
         // Entry 3 yields the Win name followed by "03".
-        int z = UnityEngine.Random.Range(0, CsvUtils.GetRole(roleNum).cheerAct.Length);
-        int num = CsvUtils.GetRole(roleNum).cheerAct[z];
+        int index = UnityEngine.Random.Range(0, CsvUtils.GetRole(roleNum).cheerAct.Length);
+        int num = CsvUtils.GetRole(roleNum).cheerAct[index];
         return MyAnimationName.Win +
                num.ToString("00");
     }

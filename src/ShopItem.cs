@@ -26,21 +26,21 @@ public class ShopItem : MonoBehaviour
     List<int> currentIndex;
 
     /// <summary>
-    /// current0 indexes currentIndex, while current1 indexes indexList/objList. They differ because
+    /// currentPos indexes currentIndex, while listPos indexes indexList/objList. They differ because
     /// of the reordering.
     /// </summary>
-    int current0 = 0;
-    int current1 = 0;
+    int currentPos = 0;
+    int listPos = 0;
 
     CharacterShadowTest shadow;
 
     public GameObject GetCurrentObj()
     {
-        return objList[current1];
+        return objList[listPos];
     }
     public int GetCurrentIndex()
     {
-        return currentIndex[current0];
+        return currentIndex[currentPos];
     }
     public void Init(List<int> _indexList, List<GameObject> _objList)
     {
@@ -97,11 +97,11 @@ public class ShopItem : MonoBehaviour
 
         // Both positions start at the equipped id. If that id is in neither list, both fall back
         // to 0.
-        current0 = GetCurrentIndex(LocalDataManager.GetInventoryId(type));
-        current1 = GetInitIndex(LocalDataManager.GetInventoryId(type));
+        currentPos = GetCurrentIndex(LocalDataManager.GetInventoryId(type));
+        listPos = GetInitIndex(LocalDataManager.GetInventoryId(type));
 
 
-        objList[current1].transform.localRotation = Quaternion.identity;
+        objList[listPos].transform.localRotation = Quaternion.identity;
         // The buttons are shared through ShopPanel.sp and onEnter can run again. Without clearing,
         // each entry would add another set of handlers.
         ShopPanel.sp.left.onClick.RemoveAllListeners();
@@ -112,8 +112,8 @@ public class ShopItem : MonoBehaviour
         {
             // A scene's object is active only while the scene is unowned; BuyAction hides it after
             // a successful purchase.
-            if (!LocalDataManager.IsHaveInventory(E_InventoryType.Scene, currentIndex[current0]))
-                objList[current1].SetActive(true);
+            if (!LocalDataManager.IsHaveInventory(E_InventoryType.Scene, currentIndex[currentPos]))
+                objList[listPos].SetActive(true);
             //add
             ShopPanel.sp.left.onClick.AddListener(LeftAction);
             ShopPanel.sp.right.onClick.AddListener(RightAction);
@@ -122,13 +122,13 @@ public class ShopItem : MonoBehaviour
         }
         else if (type == E_InventoryType.Role)
         {
-            objList[current1].SetActive(true);
-            objList[current1].transform.localPosition = HelpUtil.defRolePos;
+            objList[listPos].SetActive(true);
+            objList[listPos].transform.localPosition = HelpUtil.defRolePos;
             // A spring left over from an earlier slide would otherwise pull the object away from
             // the default position just set.
-            if (objList[current1].GetComponent<SpringPosition>() != null)
+            if (objList[listPos].GetComponent<SpringPosition>() != null)
             {
-                objList[current1].GetComponent<SpringPosition>().enabled = false;
+                objList[listPos].GetComponent<SpringPosition>().enabled = false;
             }
             InitAnimator();
             ShopPanel.sp.left.onClick.AddListener(LeftAction);
@@ -138,11 +138,11 @@ public class ShopItem : MonoBehaviour
         }
         else if (type == E_InventoryType.Ball)
         {
-            objList[current1].SetActive(true);
-            objList[current1].transform.localPosition = HelpUtil.defBallPos;
-            if (objList[current1].GetComponent<SpringPosition>() != null)
+            objList[listPos].SetActive(true);
+            objList[listPos].transform.localPosition = HelpUtil.defBallPos;
+            if (objList[listPos].GetComponent<SpringPosition>() != null)
             {
-                objList[current1].GetComponent<SpringPosition>().enabled = false;
+                objList[listPos].GetComponent<SpringPosition>().enabled = false;
             }
             ShopPanel.sp.left.onClick.AddListener(LeftAction);
             ShopPanel.sp.right.onClick.AddListener(RightAction);
@@ -164,7 +164,7 @@ public class ShopItem : MonoBehaviour
         standTime = 100;
         standTimeDis = UnityEngine.Random.Range(HelpUtil.standRdTime0, HelpUtil.standRdTime1);
         standNum = _Scripts.CsvDataUtil.CsvUtils.GetRole(GetCurrentIndex()).standAct;
-        animator = objList[current1].GetComponentInChildren<Animator>();
+        animator = objList[listPos].GetComponentInChildren<Animator>();
     }
 
     int moveDis = 60;
@@ -177,14 +177,14 @@ public class ShopItem : MonoBehaviour
     {
         if (type == E_InventoryType.Scene)
         {
-            if (!LocalDataManager.IsHaveInventory(E_InventoryType.Scene, currentIndex[current0]))
-                objList[current1].SetActive(true);
+            if (!LocalDataManager.IsHaveInventory(E_InventoryType.Scene, currentIndex[currentPos]))
+                objList[listPos].SetActive(true);
 
         }
         else if (type == E_InventoryType.Role)
         {
-            objList[current1].SetActive(true);
-            objList[current1].transform.localRotation = Quaternion.identity;
+            objList[listPos].SetActive(true);
+            objList[listPos].transform.localRotation = Quaternion.identity;
             movePos = HelpUtil.defRolePos;
             if (isleft)
             {
@@ -195,14 +195,14 @@ public class ShopItem : MonoBehaviour
                 movePos.x = -moveDis;
             }
 
-            objList[current1].transform.localPosition = movePos;
-            SpringPosition.Begin(objList[current1], HelpUtil.defRolePos, 10);
+            objList[listPos].transform.localPosition = movePos;
+            SpringPosition.Begin(objList[listPos], HelpUtil.defRolePos, 10);
             InitAnimator();
         }
         else if (type == E_InventoryType.Ball)
         {
-            objList[current1].SetActive(true);
-            objList[current1].transform.localRotation = Quaternion.identity;
+            objList[listPos].SetActive(true);
+            objList[listPos].transform.localRotation = Quaternion.identity;
             movePos = HelpUtil.defBallPos;
             if (isleft)
             {
@@ -213,8 +213,8 @@ public class ShopItem : MonoBehaviour
                 movePos.x = -moveDis;
             }
 
-            objList[current1].transform.localPosition = movePos;
-            SpringPosition.Begin(objList[current1], HelpUtil.defBallPos, 10);
+            objList[listPos].transform.localPosition = movePos;
+            SpringPosition.Begin(objList[listPos], HelpUtil.defBallPos, 10);
         }
 
         UpdateInfo();
@@ -222,9 +222,9 @@ public class ShopItem : MonoBehaviour
     void HideNow(bool isleft)
     {
 
-        // current1 is recomputed from current0 so the outgoing object is the one for the item
+        // listPos is recomputed from currentPos so the outgoing object is the one for the item
         // being left.
-        current1 = GetInitIndex(currentIndex[current0]);
+        listPos = GetInitIndex(currentIndex[currentPos]);
         if (type == E_InventoryType.Role)
         {
             movePos = HelpUtil.defRolePos;
@@ -237,7 +237,7 @@ public class ShopItem : MonoBehaviour
                 movePos.x = moveDis;
             }
 
-            SpringPosition.Begin(objList[current1], movePos, 10);
+            SpringPosition.Begin(objList[listPos], movePos, 10);
         }
         else if (type == E_InventoryType.Ball)
         {
@@ -251,11 +251,11 @@ public class ShopItem : MonoBehaviour
                 movePos.x = moveDis;
             }
 
-            SpringPosition.Begin(objList[current1], movePos, 1);
+            SpringPosition.Begin(objList[listPos], movePos, 1);
         }
         else if (type == E_InventoryType.Scene)
         {
-            objList[current1].SetActive(false);
+            objList[listPos].SetActive(false);
         }
 
     }
@@ -263,10 +263,10 @@ public class ShopItem : MonoBehaviour
     {
         AudioManager.Instance.PlaySound(SoundIds.Ui_click);
         HideNow(true);
-        // This relies on UpdateInfo hiding the left button at the first item; current0 must stay
+        // This relies on UpdateInfo hiding the left button at the first item; currentPos must stay
         // >= 0.
-        current0--;
-        current1 = GetInitIndex(currentIndex[current0]);
+        currentPos--;
+        listPos = GetInitIndex(currentIndex[currentPos]);
         ShowNow(true);
     }
     public void RightAction()
@@ -274,8 +274,8 @@ public class ShopItem : MonoBehaviour
         AudioManager.Instance.PlaySound(SoundIds.Ui_click);
         HideNow(false);
         // This relies on UpdateInfo hiding the right button at the last item.
-        current0++;
-        current1 = GetInitIndex(currentIndex[current0]);
+        currentPos++;
+        listPos = GetInitIndex(currentIndex[currentPos]);
         ShowNow(false);
     }
     /// <summary>
@@ -298,9 +298,9 @@ public class ShopItem : MonoBehaviour
         Debug.Log("choose");
         AudioManager.Instance.PlaySound(SoundIds.Ui_click);
         //select;
-        if (LocalDataManager.IsHaveInventory(type, currentIndex[current0]))
+        if (LocalDataManager.IsHaveInventory(type, currentIndex[currentPos]))
         {
-            LocalDataManager.SetInventoryId(type, currentIndex[current0]);
+            LocalDataManager.SetInventoryId(type, currentIndex[currentPos]);
             UpdateInfo();
         }
     }
@@ -309,7 +309,7 @@ public class ShopItem : MonoBehaviour
         Debug.Log("buy item show ads");
         AudioManager.Instance.PlaySound(SoundIds.Ui_click);
         //buy;
-        bool result = UnlockManager.Instance.Buy(type, currentIndex[current0]);
+        bool result = UnlockManager.Instance.Buy(type, currentIndex[currentPos]);
         // UpdateInfo runs whether or not the purchase succeeded, so the buttons and price state
         // follow the new money and ownership.
         UpdateInfo();
@@ -317,8 +317,8 @@ public class ShopItem : MonoBehaviour
         {
             if(type==E_InventoryType.Scene)
             {
-                if(LocalDataManager.IsHaveInventory(E_InventoryType.Scene, currentIndex[current0]))
-                    objList[current1].SetActive(false);
+                if(LocalDataManager.IsHaveInventory(E_InventoryType.Scene, currentIndex[currentPos]))
+                    objList[listPos].SetActive(false);
             }
             ShopPanel.sp.newPoint.SetActive(true);
         }
@@ -334,11 +334,11 @@ public class ShopItem : MonoBehaviour
         ShopPanel.sp.left.gameObject.SetActive(true);
         ShopPanel.sp.right.gameObject.SetActive(true);
         // At the ends the matching arrow is hidden; with one item both are.
-        if (current0 == 0)
+        if (currentPos == 0)
         {
             ShopPanel.sp.left.gameObject.SetActive(false);
         }
-        if (current0 == currentIndex.Count - 1)
+        if (currentPos == currentIndex.Count - 1)
         {
             ShopPanel.sp.right.gameObject.SetActive(false);
         }
@@ -355,9 +355,9 @@ public class ShopItem : MonoBehaviour
         ShopPanel.sp.unBuy.gameObject.SetActive(false);
         ShopPanel.sp.info.SetActive(false);
         lockObj.SetActive(false);
-        if (LocalDataManager.IsHaveInventory(type, currentIndex[current0]))
+        if (LocalDataManager.IsHaveInventory(type, currentIndex[currentPos]))
         {
-            if (LocalDataManager.GetInventoryId(type) == currentIndex[current0])
+            if (LocalDataManager.GetInventoryId(type) == currentIndex[currentPos])
             {
                 ShopPanel.sp.selected.gameObject.SetActive(true);
             }
@@ -369,17 +369,17 @@ public class ShopItem : MonoBehaviour
         else
         {
             lockObj.SetActive(true);
-            E_UnlockType tt = (E_UnlockType)_Scripts.CsvDataUtil.CsvUtils.GetUnlockType(type, currentIndex[current0]);
-            int num = _Scripts.CsvDataUtil.CsvUtils.GetUnlockNum(type, currentIndex[current0]);
-            if (tt == E_UnlockType.Rank)
+            E_UnlockType unlockType = (E_UnlockType)_Scripts.CsvDataUtil.CsvUtils.GetUnlockType(type, currentIndex[currentPos]);
+            int num = _Scripts.CsvDataUtil.CsvUtils.GetUnlockNum(type, currentIndex[currentPos]);
+            if (unlockType == E_UnlockType.Rank)
             {
-                ShopPanel.sp.textInfo.text = GetInfo(tt, num);
+                ShopPanel.sp.textInfo.text = GetInfo(unlockType, num);
                 // Rank unlocks show no real progress, always 0/1.
                 ShopPanel.sp.number.text = "0/1";
                 ShopPanel.sp.progress.fillAmount = 0;
                 ShopPanel.sp.info.SetActive(true);
             }
-            else if (tt == E_UnlockType.Money)
+            else if (unlockType == E_UnlockType.Money)
             {
                 ShopPanel.sp.Buyprice.text = num.ToString();
                 ShopPanel.sp.unBuyPrice.text = num.ToString();
@@ -396,8 +396,8 @@ public class ShopItem : MonoBehaviour
             }
             else
             {
-                ShopPanel.sp.textInfo.text = GetInfo(tt, num);
-                int current = UnlockManager.Instance.GetNum(tt);
+                ShopPanel.sp.textInfo.text = GetInfo(unlockType, num);
+                int current = UnlockManager.Instance.GetNum(unlockType);
                 ShopPanel.sp.number.text = current + "/" + num;
                 // Example: 3 of 10 gives 0.3. Counts above num give a full bar because fillAmount
                 // is clamped to 0..1.
@@ -409,7 +409,7 @@ public class ShopItem : MonoBehaviour
         if (type == E_InventoryType.Scene)
         {
             // The scene background follows the browsed item, not only the equipped one.
-            BgManager.Instance.Show(currentIndex[current0]);
+            BgManager.Instance.Show(currentIndex[currentPos]);
         }
 
         UpdateRedPoint();
@@ -421,10 +421,10 @@ public class ShopItem : MonoBehaviour
     void UpdateRedPoint()
     {
         //remove current redpoint
-        if (LocalDataManager.IsNewInventory(type, currentIndex[current0]))
+        if (LocalDataManager.IsNewInventory(type, currentIndex[currentPos]))
         {
             ShopPanel.sp.newPoint.SetActive(true);
-            LocalDataManager.RemoveNewInventory(type, currentIndex[current0]);
+            LocalDataManager.RemoveNewInventory(type, currentIndex[currentPos]);
         }
         else
         {
@@ -433,14 +433,14 @@ public class ShopItem : MonoBehaviour
         //update
         bool hasRight = false;
         bool hasLeft = false;
-        for (int i = current0 + 1; i < currentIndex.Count; i++)
+        for (int i = currentPos + 1; i < currentIndex.Count; i++)
         {
             if (LocalDataManager.IsNewInventory(type, currentIndex[i]))
             {
                 hasRight = true;
             }
         }
-        for (int i = current0 - 1; i >= 0; i--)
+        for (int i = currentPos - 1; i >= 0; i--)
         {
             if (LocalDataManager.IsNewInventory(type, currentIndex[i]))
             {
