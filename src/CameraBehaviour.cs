@@ -13,7 +13,7 @@ public class CameraBehaviour : MonoBehaviour
     static readonly Vector3 readyPos = new Vector3(0, 3f, -372f), readyRot = new Vector3(8, 0, 0);
     static readonly Vector3 shopPos = new Vector3(0, 2.5f, -368f), shopRot = new Vector3(5, 0, 0);
     static readonly Vector3 scenePos = new Vector3(0, 12f, -60f), sceneRot = new Vector3(20, 0, 0);
-    static readonly Vector3 endPos = new Vector3(0, 2f, -366f), endRot = new Vector3(0, 0, 0);
+    static readonly Vector3 endPos = new Vector3(0, 2f, -366f), endRot = Vector3.zero;
 
     public void SwitchReady()
     {

@@ -165,7 +165,7 @@ public class DialogResult : UIDialog {
     /// <summary>
     /// 显示动画的默认位置
     /// </summary>
-    private Vector3 defPos = new Vector3(0, 0, 0);
+    private Vector3 defPos = Vector3.zero;
 
     private int h = 120;
 
@@ -340,7 +340,7 @@ public class DialogResult : UIDialog {
             // Bar progress is measured within the current rank. With rankExp 100 and the next rank
             // at 250, the span is 150, so preExp 160 shows 60/150 and a fill of 0.4.
             preExpMax = CsvUtils.GetRank(preRank.id + 1).rankExp - preRank.rankExp;
-            spriteExp.fillAmount = (float)(preExp - preRank.rankExp) * 1 / preExpMax;
+            spriteExp.fillAmount = (float)(preExp - preRank.rankExp) / preExpMax;
             labelInfo.text = (preExp - preRank.rankExp) + "/" + preExpMax;
             ResultPanel.rp.barText.text = (preExp - preRank.rankExp) + "/" + preExpMax;
             ShowAddExp();
@@ -404,7 +404,7 @@ public class DialogResult : UIDialog {
         } else {
             isMax = false;
             nowExpMax = CsvUtils.GetRank(nowRank.id + 1).rankExp - nowRank.rankExp;
-            aimExp = (float)(nowExp - nowRank.rankExp) * 1 / nowExpMax;
+            aimExp = (float)(nowExp - nowRank.rankExp) / nowExpMax;
         }
 
         StartCoroutine(addExp());

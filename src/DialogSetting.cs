@@ -53,14 +53,12 @@ public class DialogSetting : MonoBehaviour
         AudioManager.Instance.PlaySound(SoundIds.Ui_click);
         if (b)
         {
-            bool bo = LocalDataManager.isSound();
-            LocalDataManager.SetLocalData(LocalDataType.Sound, !bo);
+            LocalDataManager.SetLocalData(LocalDataType.Sound, !LocalDataManager.isSound());
             Set();
         }
         else
         {
-            bool bo = LocalDataManager.isVibrating();
-            LocalDataManager.SetLocalData(LocalDataType.Vibrating, !bo);
+            LocalDataManager.SetLocalData(LocalDataType.Vibrating, !LocalDataManager.isVibrating());
             Set();
         }
     }

@@ -87,7 +87,7 @@ public class ShopPanel : MonoBehaviour
         for (int i = 0; i < tabBtn.Length; i++)
         {
             tabBtn[i].targetGraphic.gameObject.GetComponent<Image>().sprite = btnSprite[i * 2];
-            tabBtn[i].transform.localScale = new Vector3(1, 1, 1);
+            tabBtn[i].transform.localScale = Vector3.one;
             tabBtn[i].GetComponent<RectTransform>().SetAsFirstSibling();
         }
         tabBtn[index].transform.localScale = new Vector3(1.1f, 1.1f, 1);
