@@ -3,7 +3,7 @@ using UnityEngine.UI;
 using Xunit;
 using _Scripts.UI._UIBase;
 
-/// <summary>One test a job of the plan, run through the host's scene and commands.</summary>
+/// <summary>One test a job, run through the host's scene and commands.</summary>
 public class JobTests : GameTest
 {
     [Fact]
